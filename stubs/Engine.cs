@@ -27,13 +27,13 @@ namespace UnityEngine
         }
 
         // The current objects are gone and the named scene is built in their place.
-        public static bool LoadScene(string name)
+        public static void LoadScene(string name)
         {
             Action builder;
             if (!builders.TryGetValue(name, out builder))
             {
                 Log("Scene '" + name + "' is not in the build");
-                return false;
+                return;
             }
             Objects.Clear();
             loads.Clear();
@@ -45,7 +45,6 @@ namespace UnityEngine
             {
                 Call(component, "Awake", null);
             }
-            return true;
         }
 
         internal static AsyncOperation LoadAsync(string name)
@@ -142,7 +141,7 @@ namespace UnityEngine
             return true;
         }
 
-        public static void Log(string message)
+        internal static void Log(string message)
         {
             Console.WriteLine(message);
         }
