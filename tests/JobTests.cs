@@ -45,6 +45,11 @@ public class JobTests
         return Program.Find("MoviePanel").GetComponent<MobileMovieTexture>();
     }
 
+    static GameObject MoviePanelOf(string n)
+    {
+        return n == "01" ? MarkerEvent_01.marker.MoviePanel : MarkerEvent_02.marker.MoviePanel;
+    }
+
     static void AssertMovieStopped()
     {
         Assert.Equal("00. Movie/Black.ogv", Movie().Path);
@@ -95,8 +100,7 @@ public class JobTests
 
         Run("click UserInterface Close_Show", "frames 3", "track ImageTarget" + n + " NOT_FOUND", "frames 3");
         Assert.All(parts, p => Assert.False(Program.Find(p).GetComponent<Renderer>().enabled || Program.Find(p).GetComponent<Collider>().enabled));
-        GameObject moviePanel = n == "01" ? MarkerEvent_01.marker.MoviePanel : MarkerEvent_02.marker.MoviePanel;
-        Assert.Equal(0f, moviePanel.transform.localScale.x);
+        Assert.Equal(0f, MoviePanelOf(n).transform.localScale.x);
         AssertMovieStopped();
         Assert.Equal(-300f, At("MovieTitle").localPosition.x);
         Assert.Equal(130f, At("Close").localPosition.x);
@@ -135,7 +139,7 @@ public class JobTests
         LoadMain();
         Run("click Marker" + n + " Filter_Show", "click Marker" + n + " MoviePanel_Show", "frames 3", "click Marker" + n + " Filter_Hide", "frames 3");
         AssertFilter(n, false);
-        Assert.Equal(0f, (n == "01" ? MarkerEvent_01.marker.MoviePanel : MarkerEvent_02.marker.MoviePanel).transform.localScale.x);
+        Assert.Equal(0f, MoviePanelOf(n).transform.localScale.x);
 
         Run("click Marker" + n + " Filter_Show", "frames 3");
         AssertFilter(n, true);
