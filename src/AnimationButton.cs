@@ -28,7 +28,9 @@ public class AnimationButton : MonoBehaviour {
 	void Start () {
         // The panel is scaled 100 units past the screen so it covers every edge. For example, a
         // 1080x1920 screen gives a scale of 1180x2020, with z left at 0.
-        AniPanel.transform.localScale = new Vector3(Screen.width + 100, Screen.height + 100);
+        if (AniPanel != null) {
+            AniPanel.transform.localScale = new Vector3(Screen.width + 100, Screen.height + 100);
+        }
 	}
 
     public void OnClick() 
