@@ -53,7 +53,7 @@ public class MoviePlayer : MonoBehaviour {
     void SoundPathPlay(AudioClip clip, bool loop) {
         // A null clip plays no sound. This object needs an AudioSource.
         if (clip != null) {
-            gameObject.audio.clip = (AudioClip)clip;
+            gameObject.audio.clip = clip;
             gameObject.audio.loop = loop;
             gameObject.audio.Play();
         }
