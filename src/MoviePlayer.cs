@@ -64,132 +64,110 @@ public class MoviePlayer : MonoBehaviour {
     }
 
     public void Contents00_Play() {
-        int num = 0;
         // movie_name needs at least 11 entries for Contents10.
-        MoviePathPlay(MoviePanel, movie_name[num], true);
+        MoviePathPlay(MoviePanel, movie_name[0], true);
     }
 
     public void Contents00_Stop() {
-        int num = 0;
-        MoviePathStop(MoviePanel, movie_name[num], true);
+        MoviePathStop(MoviePanel, movie_name[0], true);
     }
 
     public void Contents01_Play() {
-        int num = 1;
-        MoviePathPlay(MoviePanel, movie_name[num], true);
+        MoviePathPlay(MoviePanel, movie_name[1], true);
     }
 
     public void Contents01_Stop() {
-        int num = 1;
-        MoviePathStop(MoviePanel, movie_name[num], true);
+        MoviePathStop(MoviePanel, movie_name[1], true);
     }
 
     public void Contents02_Play() {
-        int num = 2;
-        MoviePathPlay(MoviePanel, movie_name[num], true);
+        MoviePathPlay(MoviePanel, movie_name[2], true);
     }
 
     public void Contents02_Stop() {
-        int num = 2;
-        MoviePathStop(MoviePanel, movie_name[num], true);
+        MoviePathStop(MoviePanel, movie_name[2], true);
     }
 
     public void Contents03_Play() {
-        int num = 3;
-        MoviePathPlay(MoviePanel, movie_name[num], true);
+        MoviePathPlay(MoviePanel, movie_name[3], true);
         // mp3 needs at least 11 entries. Entries 0 to 2 are never played.
-        SoundPathPlay(mp3[num], true);
+        SoundPathPlay(mp3[3], true);
     }
 
     public void Contents03_Stop() {
-        int num = 3;
         // Stops whichever clip is on the shared AudioSource, not only this index's sound.
         SoundPathStop();
-        MoviePathStop(MoviePanel, movie_name[num], true);
+        MoviePathStop(MoviePanel, movie_name[3], true);
     }
 
     public void Contents04_Play() {
-        int num = 4;
-        MoviePathPlay(MoviePanel, movie_name[num], true);
-        SoundPathPlay(mp3[num], true);
+        MoviePathPlay(MoviePanel, movie_name[4], true);
+        SoundPathPlay(mp3[4], true);
     }
 
     public void Contents04_Stop() {
-        int num = 4;
         SoundPathStop();
-        MoviePathStop(MoviePanel, movie_name[num], true);
+        MoviePathStop(MoviePanel, movie_name[4], true);
     }
 
     public void Contents05_Play() {
-        int num = 5;
-        MoviePathPlay(MoviePanel, movie_name[num], true);
-        SoundPathPlay(mp3[num], true);
+        MoviePathPlay(MoviePanel, movie_name[5], true);
+        SoundPathPlay(mp3[5], true);
     }
 
     public void Contents05_Stop() {
-        int num = 5;
         SoundPathStop();
-        MoviePathStop(MoviePanel, movie_name[num], true);
+        MoviePathStop(MoviePanel, movie_name[5], true);
     }
 
     public void Contents06_Play() {
-        int num = 6;
-        MoviePathPlay(MoviePanel, movie_name[num], true);
-        SoundPathPlay(mp3[num], true);
+        MoviePathPlay(MoviePanel, movie_name[6], true);
+        SoundPathPlay(mp3[6], true);
     }
 
     public void Contents06_Stop() {
-        int num = 6;
         SoundPathStop();
-        MoviePathStop(MoviePanel, movie_name[num], true);
+        MoviePathStop(MoviePanel, movie_name[6], true);
     }
 
     public void Contents07_Play() {
-        int num = 7;
-        MoviePathPlay(MoviePanel, movie_name[num], true);
-        SoundPathPlay(mp3[num], true);
+        MoviePathPlay(MoviePanel, movie_name[7], true);
+        SoundPathPlay(mp3[7], true);
     }
 
     public void Contents07_Stop() {
-        int num = 7;
         SoundPathStop();
-        MoviePathStop(MoviePanel, movie_name[num], true);
+        MoviePathStop(MoviePanel, movie_name[7], true);
     }
 
     public void Contents08_Play() {
-        int num = 8;
-        MoviePathPlay(MoviePanel, movie_name[num], true);
-        SoundPathPlay(mp3[num], true);
+        MoviePathPlay(MoviePanel, movie_name[8], true);
+        SoundPathPlay(mp3[8], true);
     }
 
     public void Contents08_Stop() {
-        int num = 8;
         SoundPathStop();
-        MoviePathStop(MoviePanel, movie_name[num], true);
+        MoviePathStop(MoviePanel, movie_name[8], true);
     }
 
     public void Contents09_Play() {
-        int num = 9;
-        MoviePathPlay(MoviePanel, movie_name[num], true);
-        SoundPathPlay(mp3[num], true);
+        MoviePathPlay(MoviePanel, movie_name[9], true);
+        SoundPathPlay(mp3[9], true);
     }
 
     public void Contents09_Stop() {
-        int num = 9;
         SoundPathStop();
-        MoviePathStop(MoviePanel, movie_name[num], true);
+        MoviePathStop(MoviePanel, movie_name[9], true);
     }
 
     public void Contents10_Play() {
-        int num = 10;
-        MoviePathPlay(MoviePanel, movie_name[num], true);
-        SoundPathPlay(mp3[num], true);
+        MoviePathPlay(MoviePanel, movie_name[10], true);
+        SoundPathPlay(mp3[10], true);
     }
 
     public void Contents10_Stop() {
-        int num = 10;
         SoundPathStop();
-        MoviePathStop(MoviePanel, movie_name[num], true);
+        MoviePathStop(MoviePanel, movie_name[10], true);
     }
 
 }
